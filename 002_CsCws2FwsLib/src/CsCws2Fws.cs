@@ -8,7 +8,7 @@
 using System;
 using System.Collections.Generic;
 using System.IO;
-using zlib;
+using ComponentAce.Compression.Libs.zlib;
 
 namespace CsCws2FwsLib {
 	/// <summary>
