@@ -119,7 +119,7 @@ namespace CsCws2FwsLib {
 			var List = new List<byte>();
 			
 			// FileMode.Open throws if the file does not exist.
-			using (var fs = File.Open(argInFilePath, FileMode.Open)) {
+			using (var fs = File.Open(argInFilePath, FileMode.Open, FileAccess.Read, FileShare.Read)) {
 				if (argLength == 0) {
 					// A length of zero means "to end of file". For example, a 100-byte file read
 					// from offset 0 gives a length of 100.
@@ -133,10 +133,11 @@ namespace CsCws2FwsLib {
 				var buf = new byte[file_read_buffer];
 				var rb = 0;
 				var br = new BinaryReader(fs);
+				fs.Seek(argBegin, SeekOrigin.Begin);
 				
 				try {
 					while (true) {
-						rb = br.Read(buf, 0, buf.Length);
+						rb = br.Read(buf, 0, Math.Min(buf.Length, argLength - List.Count));
 						if (rb <= 0) break;
 						for (int i = 0; i < rb; ++i) {
 							List.Add(buf[i]);

@@ -22,7 +22,11 @@ namespace CsCws2Fws.Tests {
 
 		[Fact]
 		public void Cws2FwsWritesFwsAndSaysComplete() {
-			Assert.Equal("Complete", Run("CsCws2Fws", Write("in.cws", Cws()), Output));
+			var input = Write("in.cws", Cws());
+			// The input is open in another reader, as in a program that shows it.
+			using (File.Open(input, FileMode.Open, FileAccess.Read, FileShare.Read)) {
+				Assert.Equal("Complete", Run("CsCws2Fws", input, Output));
+			}
 			Assert.Equal(Fws, File.ReadAllBytes(Output));
 		}
 
