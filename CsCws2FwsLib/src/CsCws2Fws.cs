@@ -108,7 +108,7 @@ namespace CsCws2FwsLib {
 		/// </summary>
 		/// <param name="argInFilePath">Argument in file path.</param>
 		protected byte[] ReadFile(string argInFilePath, int argBegin){
-			return ReadFile(argInFilePath, (long)argBegin, 0);
+			return ReadFile(argInFilePath, argBegin, 0);
 		}
 		
 		/// <summary>
